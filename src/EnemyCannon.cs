@@ -61,8 +61,10 @@ public class EnemyCannon : MonoBehaviour
 				}
 			}
 		}
-		
-		respiteChance = 0;
+		else
+		{
+			respiteChance = 0;
+		}
 	}
 
 	void FireProjectile()
