@@ -17,6 +17,8 @@ public static class Example
         string line;
         while (!Host.Quit && (line = Console.ReadLine()) != null)
             Command(line);
+        if (Host.Quit)
+            Console.WriteLine("application quit");
     }
 
     /// <summary>A fresh engine with this project's settings, prefabs and scenes; the first frame loads the title.</summary>
@@ -125,7 +127,7 @@ public static class Example
         ship.AddComponent<CharacterController>();
         PlayerShip pilot = ship.AddComponent<PlayerShip>();
         PlayerStatus status = ship.AddComponent<PlayerStatus>();
-        status.health = 10f;
+        status.health = 20f;
         PlayerAnimation anim = ship.AddComponent<PlayerAnimation>();
         anim.skinRenderer = Renderer(ship, "ship");
         anim.idle = Cycle("shipIdle");
@@ -147,13 +149,19 @@ public static class Example
         beam.pShip = pilot;
         beam.firingSound = new AudioClip { name = "breakerBeam" };
 
-        GameObject hitbox = Part("Hitbox", Vector3.zero, PlayerSide, new Vector3(1, 1, 1), parent: ship);
+        Hull(ship, status, PlayerSide);
+        return Host.Prefab(ship);
+    }
+
+    // A ship's hitbox child, and the explosions that remove the ship when its status runs out.
+    static void Hull(GameObject ship, Status status, int side)
+    {
+        GameObject hitbox = Part("Hitbox", Vector3.zero, side, new Vector3(1, 1, 1), parent: ship);
         hitbox.AddComponent<Hitbox>().myStatus = status;
         EnemyDestroyedEffect death = ship.AddComponent<EnemyDestroyedEffect>();
         death.root = ship;
         death.collisionGeo = hitbox.GetComponent<Collider>();
         death.explosion = explosion;
-        return Host.Prefab(ship);
     }
 
     static GameObject Fighter<T>(string name, GameObject enemyShot) where T : BasicEnemyPath
@@ -166,20 +174,15 @@ public static class Example
         status.health = 3f;
         Renderer(fighter, name);
 
-        GameObject hitbox = Part("Hitbox", Vector3.zero, EnemySide, new Vector3(1, 1, 1), parent: fighter);
-        hitbox.AddComponent<Hitbox>().myStatus = status;
-        EnemyDestroyedEffect death = fighter.AddComponent<EnemyDestroyedEffect>();
-        death.root = fighter;
-        death.collisionGeo = hitbox.GetComponent<Collider>();
-        death.explosion = explosion;
+        Hull(fighter, status, EnemySide);
 
         EnemyCannon cannon = Part("Cannon", Vector3.zero, Ships, parent: fighter).AddComponent<EnemyCannon>();
         cannon.projectile = enemyShot;
         cannon.damage = 1f;
-        cannon.rateOfFire = 0.5f;
+        cannon.rateOfFire = 1f;
         cannon.shotSpeed = 5f;
         cannon.projectileLayer = "EnemyShots";
-        Part("SeekBox", Vector3.zero, Volumes, new Vector3(10, 10, 4), true, cannon.gameObject).AddComponent<SeekBox>().cannon = cannon;
+        Part("SeekBox", Vector3.zero, Volumes, new Vector3(8, 8, 4), true, cannon.gameObject).AddComponent<SeekBox>().cannon = cannon;
         return Host.Prefab(fighter);
     }
 
@@ -218,7 +221,7 @@ public static class Example
         GameObject spawner = Part("EnemySpawner", new Vector3(-16, 10, 0), 0);
         EnemySpawner waves = spawner.AddComponent<EnemySpawner>();
         waves.possibleEnemies = new[] { basicFighter, advancedFighter };
-        waves.frequencyRange = new Vector2(2f, 5f);
+        waves.frequencyRange = new Vector2(3f, 6f);
         spawner.AddComponent<SineBasedSpawner>();
         Part("EnemyCleanup", new Vector3(18, 10, 0), Volumes, new Vector3(2, 40, 10), true).AddComponent<EnemyCleanup>();
     }

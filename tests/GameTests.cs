@@ -71,8 +71,14 @@ public class GameTests
         }
     }
 
-    static void BackToTitleStartsFresh()
+    // The result scene 3 s after the level ends, then back to the title and a fresh game.
+    static void ResultThenNewGame(string scene, int finalScore)
     {
+        Do("wait 2.9");
+        Assert.Equal("level1", Application.loadedLevelName);
+        Do("wait 0.2");
+        Assert.Equal(scene, Application.loadedLevelName);
+        Assert.True(Drawn(" " + scene) && Drawn("\"Final Score:\"") && Drawn("\"" + finalScore + "\""));
         Assert.True(Screen.showCursor);
         Do("click 512 720");
         Assert.Equal("title", Application.loadedLevelName);
@@ -175,7 +181,7 @@ public class GameTests
         Do("wait 1");
         Assert.InRange(Named("Shot(Clone)").Length, 5, 6);
         Assert.Equal("(0.00, 5.00, 0.00)", shot.GetComponent<Rigidbody>().velocity.ToString());
-        Assert.Equal(10f, Ship.GetComponent<PlayerStatus>().health);
+        Assert.Equal(20f, Ship.GetComponent<PlayerStatus>().health);
         Do("release PrimaryFire", "wait 1.9");
         Assert.True(shot);
         Do("wait 0.12");
@@ -275,12 +281,7 @@ public class GameTests
         DestroyBuildings();
         Do("wait 0.02");
         Assert.True(Drawn("PLANETARY CONQUEST"));
-        Do("wait 2.9");
-        Assert.Equal("level1", Application.loadedLevelName);
-        Do("wait 0.2");
-        Assert.Equal("wonGame", Application.loadedLevelName);
-        Assert.True(Drawn(" wonGame") && Drawn("\"Final Score:\"") && Drawn("\"1000\""));
-        BackToTitleStartsFresh();
+        ResultThenNewGame("wonGame", 1000);
     }
 
     [Fact]
@@ -299,7 +300,7 @@ public class GameTests
         Assert.True(spawnerHeights.Count > 100);
         float[] spawnTimes = seen.Values.Select(track => track[0].time).ToArray();
         for (int i = 1; i < spawnTimes.Length; i++)
-            Assert.InRange(spawnTimes[i] - spawnTimes[i - 1], 1.99f, 5.03f);
+            Assert.InRange(spawnTimes[i] - spawnTimes[i - 1], 2.99f, 6.03f);
         foreach (var (fighter, track) in seen)
         {
             var (first, last) = (track[0], track[track.Count - 1]);
@@ -323,7 +324,7 @@ public class GameTests
         Do("wait 2");
         Assert.True(cannon.Firing);
         Assert.Equal("(1.00, 0.00, 0.00)", cannon.transform.forward.ToString());
-        Assert.True(Ship.GetComponent<PlayerStatus>().health < 10f && Bar(0) < 200f);
+        Assert.True(Ship.GetComponent<PlayerStatus>().health < 20f && Bar(0) < 200f);
         Do("axis Horizontal 1", "wait 2", "axis Horizontal 0");
         Assert.False(cannon.Firing);
         GameObject[] shots = Named("EnemyShot(Clone)");
@@ -371,7 +372,7 @@ public class GameTests
         Fighter(-4f, true);
         GameObject ship = Ship;
         HashSet<float> shield = new HashSet<float>();
-        Until(() => ship.GetComponent<PlayerStatus>().health <= 0f, 30f, () => shield.Add(Bar(0)));
+        Until(() => ship.GetComponent<PlayerStatus>().health <= 0f, 60f, () => shield.Add(Bar(0)));
         Assert.Contains(shield, width => width > 0f && width < 200f);
         Assert.Equal(4, GameManager.Instance.RemainingLives);
         Do("wait 0.02");
@@ -387,7 +388,7 @@ public class GameTests
 
         GameManager.Instance.BeatLevel = true;
         ship = Ship;
-        Until(() => !ship, 30f);
+        Until(() => !ship);
         Assert.Equal(4, GameManager.Instance.RemainingLives);
     }
 
@@ -397,12 +398,7 @@ public class GameTests
         Level1();
         GameManager.Instance.RemainingLives = 1;
         Fighter(-4f, true);
-        Until(() => GameManager.Instance.RemainingLives == 0, 30f);
-        Do("wait 3");
-        Assert.Equal("level1", Application.loadedLevelName);
-        Do("wait 0.1");
-        Assert.Equal("gameOver", Application.loadedLevelName);
-        Assert.True(Drawn(" gameOver") && Drawn("\"Final Score:\"") && Drawn("\"0\""));
-        BackToTitleStartsFresh();
+        Until(() => GameManager.Instance.RemainingLives == 0);
+        ResultThenNewGame("gameOver", 0);
     }
 }
