@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -20,7 +21,7 @@ namespace UnityEngine
         internal static readonly List<string> gui = new List<string>();
         internal static int? pendingLoad;
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+        static List<(Collider, Collider)> touching = new List<(Collider, Collider)>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         static Vector3? nextClick;
         static int frame;
@@ -120,7 +121,7 @@ namespace UnityEngine
         /// <summary>What the last frame drew, then each live object.</summary>
         public static string Show()
         {
-            StringBuilder s = new StringBuilder($"-- screen at {Time.time:0.00} s, {Application.loadedLevelName}\n");
+            StringBuilder s = new StringBuilder(string.Format(CultureInfo.InvariantCulture, "-- screen at {0:0.00} s, {1}\n", Time.time, Application.loadedLevelName));
             foreach (string item in lastGui)
                 s.Append(item).Append('\n');
             s.Append("-- objects\n");
@@ -236,13 +237,13 @@ namespace UnityEngine
                         !UnityEngine.Physics.ignored[a.gameObject.layer, b.gameObject.layer] && a.bounds.Intersects(b.bounds))
                         now.Add((a, b));
                 }
+            HashSet<(Collider, Collider)> before = new HashSet<(Collider, Collider)>(touching), after = new HashSet<(Collider, Collider)>(now);
             foreach (var (a, b) in now)
-                Trigger(a, b, touching.Contains((a, b)) ? "OnTriggerStay" : "OnTriggerEnter");
-            HashSet<(Collider, Collider)> last = touching;
-            touching = new HashSet<(Collider, Collider)>(now);
-            foreach (var (a, b) in last)
-                if (!touching.Contains((a, b)))
+                Trigger(a, b, before.Contains((a, b)) ? "OnTriggerStay" : "OnTriggerEnter");
+            foreach (var (a, b) in touching)
+                if (!after.Contains((a, b)))
                     Trigger(a, b, "OnTriggerExit");
+            touching = now;
         }
 
         static void Trigger(Collider a, Collider b, string message)
