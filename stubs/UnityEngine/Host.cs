@@ -267,13 +267,7 @@ namespace UnityEngine
                 map[o.transform] = g.transform;
                 made.Add(g);
                 foreach (Component c in o.components.Skip(1))
-                {
-                    Component n = (Component)Activator.CreateInstance(c.GetType(), true);
-                    n.gameObject = g;
-                    n.name = g.name;
-                    g.components.Add(n);
-                    map[c] = n;
-                }
+                    map[c] = g.Attach(c.GetType());
                 foreach (Transform child in o.transform.children)
                     Make(child.gameObject);
                 return g;

@@ -60,12 +60,18 @@ namespace UnityEngine
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
                 if (GetComponent(r.type) == null)
                     AddComponent(r.type);
+            Component c = Attach(type);
+            if (Host.live.Contains(this))
+                c.Awake();
+            return c;
+        }
+
+        internal Component Attach(Type type)
+        {
             Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             c.name = name;
             components.Add(c);
-            if (Host.live.Contains(this))
-                c.Awake();
             return c;
         }
 
