@@ -8,7 +8,10 @@ public class BuildingAnimation : SpriteAnimation
     {
 		base.Start();
 
-        // Added after base.Start, which creates the dictionary and registers idle.
+        // Added after base.Start, which creates the dictionary and registers idle; without a renderer it
+        // creates none and this one stops too.
+        if (animations == null)
+            return;
         animations.Add("defeated", defeated);
 	}
 }

@@ -19,7 +19,10 @@ public class SpriteAnimation : MonoBehaviour {
 		if (skinRenderer == null)
 		{
 			Debug.LogError("There is no renderer assigned to this sprite animation!  Terminating");
+			// Destroy takes effect at the end of the frame: stop Update until then.
 			Destroy (this);
+			enabled = false;
+			return;
 		}
 		
 		// .material gives this renderer its own material instance, so texture swaps don't affect
@@ -79,9 +82,9 @@ public class SpriteCycle
 		// The index is fractional: frameRate 10 at 0.05 s per frame advances half a frame.
 		currentIndex += Time.deltaTime * frameRate;
 		
-		// Looping wraps the index into 0 to Length-1; non-looping holds at the last index.
+		// Looping wraps the index into 0 to Length; non-looping holds at the last index.
 		if(loopAnimation)
-			currentIndex = Mathf.Repeat(currentIndex, sprites.Length - 1);
+			currentIndex = Mathf.Repeat(currentIndex, sprites.Length);
 		else
 			currentIndex = Mathf.Min(currentIndex, sprites.Length - 1);
 	}
@@ -97,8 +100,9 @@ public class SpriteCycle
 		// With a single sprite, frame 0 is used whatever the index.
 		if (sprites.Length > 1)
         {
-            // Rounds the fractional index to the nearest sprite.
-            return sprites[Mathf.RoundToInt(currentIndex)];
+            // Rounds the fractional index to the nearest sprite; past the last one's half it rounds
+            // back to the first, so each sprite shows equally long.
+            return sprites[Mathf.RoundToInt(currentIndex) % sprites.Length];
 		}
 		else
         {

@@ -221,7 +221,7 @@ public class GameTests
         Level1();
         MeshRenderer skin = Ship.GetComponent<MeshRenderer>();
         List<string> shown = new List<string>();
-        Until(() => shown.Count == 25, 1f, () => shown.Add(skin.material.mainTexture.name));
+        Until(() => shown.Count == 40, 1f, () => shown.Add(skin.material.mainTexture.name));
         Assert.Equal(new[] { "shipIdle0", "shipIdle1", "shipIdle2", "shipIdle0" },
             shown.Where((t, i) => i == 0 || t != shown[i - 1]).Take(4));
         Do("wait 30", "hold SecondaryFire", "wait 0.3");
